@@ -215,10 +215,11 @@ public class Play: MonoBehaviour
 
     /// <summary>
     /// The half-second wait lets the click sound play before the scene unloads; it uses scaled
-    /// time, so it never ends while timeScale is 0.
+    /// time, so time frozen by the exit panel is restored first.
     /// </summary>
     IEnumerator btnevexitaction()
     {
+        Time.timeScale = 1;
         btnsound.GetComponent<AudioSource>().Play();
 
         yield return new WaitForSeconds(.5f);
@@ -740,12 +741,18 @@ public class Play: MonoBehaviour
             // not zero-padded.
             float timer2 = Mathf.Floor(timer / 60);
             float timer3 = timer % 60;
-            // Freezes the game when the shown time rounds to 0:0, which is within half a second of
-            // the end.
+            // Freezes the game and opens the game-over panel when the shown time rounds to 0:0,
+            // which is within half a second of the end.
             if (timer2 == 0 && Mathf.RoundToInt(timer3) == 0)
             {
-                
-                Time.timeScale = 0;
+                // This branch runs every frame once the time is up, so the freeze, the panel and its
+                // sound come once; Main menu can then restore time for its half-second wait.
+                if (!gameoverview.gameObject.activeSelf)
+                {
+                    Time.timeScale = 0;
+                    gameoverview.gameObject.SetActive(true);
+                    gameoversound.GetComponent<AudioSource>().Play();
+                }
             }
             timer1.text = timer2 + ":" + Mathf.RoundToInt(timer3);
             // Runs on scaled time, so the countdown stops during pause and the exit panel.
