@@ -2,7 +2,6 @@
 // No renderer, physics or sound.
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
