@@ -613,9 +613,9 @@ public class Play: MonoBehaviour
                 #endregion
 
               
-            // Rotation is per frame and not scaled by deltaTime, so spin speed follows frame rate
-            // and continues while timeScale is 0.
-            if (PlayerPrefs.GetString("level") == "22")
+            // Rotation is per frame and not scaled by deltaTime, so spin speed follows frame rate;
+            // the obstacles stand still while timeScale is 0, as the ball and the timer do.
+            if (PlayerPrefs.GetString("level") == "22" && Time.timeScale > 0)
             {
                 #region rotation
                 clone = GameObject.Find("19round1");
@@ -626,7 +626,7 @@ public class Play: MonoBehaviour
                 clone.transform.Rotate(0f, -2, 0f);
                 #endregion
             }
-            if (PlayerPrefs.GetString("level") == "20")
+            if (PlayerPrefs.GetString("level") == "20" && Time.timeScale > 0)
             {
                 #region rotation
                 clone = GameObject.Find("20round1");
@@ -639,7 +639,7 @@ public class Play: MonoBehaviour
                 clone.transform.Rotate(0f, -0.7f, 0f);
                 #endregion
             }
-            if (PlayerPrefs.GetString("level") == "21")
+            if (PlayerPrefs.GetString("level") == "21" && Time.timeScale > 0)
             {
                 #region rotation
                 // Level 21 boxes shuttle between two x sets; "box1 (17)" alone decides the
@@ -737,10 +737,11 @@ public class Play: MonoBehaviour
         if (GameFinish.gamecompleteds == 0)
         {
             
-            // Example: timer 125.4 gives 2 minutes and 5.4 seconds, shown as "2:5"; seconds are
-            // not zero-padded.
-            float timer2 = Mathf.Floor(timer / 60);
-            float timer3 = timer % 60;
+            // Whole seconds are rounded first, so 59.6 shows "1:0" and not "0:60". Example: timer
+            // 125.4 rounds to 125, 2 minutes and 5 seconds, shown as "2:5"; seconds are not
+            // zero-padded.
+            float timer2 = Mathf.Floor(Mathf.RoundToInt(timer) / 60f);
+            float timer3 = Mathf.RoundToInt(timer) % 60;
             // Freezes the game and opens the game-over panel when the shown time rounds to 0:0,
             // which is within half a second of the end.
             if (timer2 == 0 && Mathf.RoundToInt(timer3) == 0)

@@ -111,10 +111,13 @@ public class MenuTests : GameTest
         Console.SetOut(output);
         run("wait 2.1", "click share", "wait 0.6");
         Console.SetOut(console);
-        byte[] png = File.ReadAllBytes(Assert.Single(Directory.GetFiles(Application.persistentDataPath, "*.png")));
+        string path = Assert.Single(Directory.GetFiles(Application.persistentDataPath, "*.png"));
+        byte[] png = File.ReadAllBytes(path);
         Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png[..4]);
-        Assert.Contains("startActivity android.content.Intent setAction(android.content.Intent.ACTION_SEND) setType(text/plain)", output.ToString());
+        Assert.Contains("startActivity android.content.Intent setAction(android.content.Intent.ACTION_SEND) setType(image/png)", output.ToString());
         Assert.Contains("putExtra(android.content.Intent.EXTRA_TEXT, ", output.ToString());
+        // The screenshot itself is attached.
+        Assert.Contains("putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.parse(file://" + path + "))", output.ToString());
         Assert.True(get<GUITexture>("StartScene").enabled);
     }
 }

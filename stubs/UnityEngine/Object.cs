@@ -20,6 +20,11 @@ namespace UnityEngine
             copy.transform.position = position;
             return copy;
         }
+
+        /// <summary>Only textures are destroyed here, and with no GPU they hold nothing to free.</summary>
+        public static void Destroy(Object obj)
+        {
+        }
     }
 
     public class GameObject : Object

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using StbImageWriteSharp;
 
 namespace UnityEngine
@@ -170,6 +171,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A new object named for the call, as Uri.parse gives the parsed Uri.</summary>
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            return (T)(object)new AndroidJavaObject(className + "." + methodName + "(" + string.Join(", ", args) + ")");
+        }
+
         public T GetStatic<T>(string fieldName)
         {
             string full = className + "." + fieldName;
@@ -178,7 +185,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return className + " " + string.Join(" ", calls);
+            return string.Join(" ", calls.Prepend(className));
         }
     }
 
