@@ -36,8 +36,8 @@ public class Play: MonoBehaviour
     /// </summary>
     public static string globaltimer;
     public Text timer1;
-    private string currunttimer;
-    private bool checkeds;
+    private string currenttimer;
+    private bool boxesout;
     /// <summary>
     /// These four statics are filled by name lookup in Start, so scene objects with exactly these
     /// names must exist before any button handler or mute toggle runs.
@@ -206,10 +206,10 @@ public class Play: MonoBehaviour
     /// Clears the obstacle flag for level 21 after two scaled seconds, which sends its boxes back
     /// toward the inner targets.
     /// </summary>
-    IEnumerator abcde()
+    IEnumerator turnboxesin()
     {
         yield return new WaitForSeconds(2f);
-        checkeds = false;
+        boxesout = false;
         }
     #endregion
 
@@ -652,15 +652,15 @@ public class Play: MonoBehaviour
                 // first.
                 if (clone.transform.position.x > -1.56f)
                 {
-                    checkeds = true;
+                    boxesout = true;
                 }
                 else if (clone.transform.position.x < -2.04f)
                 {
                     // Starts a new coroutine every frame while the box stays below -2.04, so
                     // several may clear the flag in turn.
-                    StartCoroutine(abcde());
+                    StartCoroutine(turnboxesin());
                 }
-                if (checkeds == false)
+                if (boxesout == false)
                 {
                 clone = GameObject.Find("box1 (17)");
                 // Lerping by 0.05 each frame closes 5% of the remaining gap, so the target is
