@@ -740,11 +740,11 @@ public class Play: MonoBehaviour
             // Whole seconds are rounded first, so 59.6 shows "1:0" and not "0:60". Example: timer
             // 125.4 rounds to 125, 2 minutes and 5 seconds, shown as "2:5"; seconds are not
             // zero-padded.
-            float timer2 = Mathf.Floor(Mathf.RoundToInt(timer) / 60f);
-            float timer3 = Mathf.RoundToInt(timer) % 60;
+            float minutes = Mathf.Floor(Mathf.RoundToInt(timer) / 60f);
+            float seconds = Mathf.RoundToInt(timer) % 60;
             // Freezes the game and opens the game-over panel when the shown time rounds to 0:0,
             // which is within half a second of the end.
-            if (timer2 == 0 && Mathf.RoundToInt(timer3) == 0)
+            if (minutes == 0 && seconds == 0)
             {
                 // This branch runs every frame once the time is up, so the freeze, the panel and its
                 // sound come once; Main menu can then restore time for its half-second wait.
@@ -755,7 +755,7 @@ public class Play: MonoBehaviour
                     gameoversound.GetComponent<AudioSource>().Play();
                 }
             }
-            timer1.text = timer2 + ":" + Mathf.RoundToInt(timer3);
+            timer1.text = minutes + ":" + seconds;
             // Runs on scaled time, so the countdown stops during pause and the exit panel.
             timer -= Time.deltaTime;
         }
