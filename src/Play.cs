@@ -191,15 +191,14 @@ public class Play: MonoBehaviour
     /// Reparents the level under the object named "Quad" and flattens its x scale to 0.15 in that
     /// parent's space; a missing "Quad" throws here.
     /// </summary>
-    private void Resize(GameObject temps)
+    private void Resize(GameObject levelobject)
     {
         btnsound.GetComponent<AudioSource>().Play();
 
-        GameObject tempnew = GameObject.Find("Quad");
-        temps.transform.parent=tempnew.transform;
-        Vector3 ts = temps.transform.localScale;
-        ts.x = 0.15f;
-        temps.transform.localScale=ts;
+        levelobject.transform.parent=GameObject.Find("Quad").transform;
+        Vector3 scale = levelobject.transform.localScale;
+        scale.x = 0.15f;
+        levelobject.transform.localScale=scale;
     }
 
     /// <summary>
@@ -348,7 +347,8 @@ public class Play: MonoBehaviour
         #region Level Finalize
         // The "level" string must parse as an integer from 1 to level.Length; a missing or
         // non-numeric key throws here and index 0 holds level 1.
-        clone = (GameObject)Instantiate(level[((int.Parse(PlayerPrefs.GetString("level"))) - 1)], Vector3.zero, Quaternion.identity); if (PlayerPrefs.GetString("level") == "1")
+        clone = (GameObject)Instantiate(level[int.Parse(PlayerPrefs.GetString("level")) - 1], Vector3.zero, Quaternion.identity);
+        if (PlayerPrefs.GetString("level") == "1")
         {
             // Each level sets its own ball start in viewport terms with y fixed at 0.15; level
             // numbers with no branch get neither a start position, a Resize nor a 300-second
